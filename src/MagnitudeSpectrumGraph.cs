@@ -11,6 +11,7 @@ namespace Agilent.TMFrameworkInternal.DataVisualization
     using System.Windows.Forms;
     using System.Windows.Forms.Design;
     using System.Drawing.Printing;
+    using System.Numerics;
 
     /// <summary>
     /// This class represents a magnitude spectrum graph.
@@ -203,7 +204,7 @@ namespace Agilent.TMFrameworkInternal.DataVisualization
         /// <summary>
         /// Get Minimum and Maximum Boundaries
         /// </summary>
-        internal void GetMinMax(int iTrc)
+        internal override void GetMinMax(int iTrc)
         {
             // Traces 0 through iTrc are scanned inclusively, so iTrc must be below Traces.Count.
             for (int iTrace = 0; iTrace <= iTrc; iTrace++)

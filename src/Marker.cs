@@ -567,22 +567,22 @@ namespace Agilent.TMFrameworkInternal.DataVisualization
 					{
 						m_pointIndex =  ParentTrace.PointCount - 1;
 					}
-					// The Data_Double case reads the float-suffixed arrays; the naming is taken as
-					// is, and the branch choice must match which arrays the trace fills.
-					if (ParentTrace.DataSetType == DataSetType.Data_Double)
-					{
-						if (ParentTrace.XDataF != null && ParentTrace.YDataF != null)
-						{
-							m_x = ParentTrace.XDataF[m_pointIndex];
-							m_y = ParentTrace.YDataF[m_pointIndex];
-						}
-					}
-					else
+					// Double data fills the double arrays; float and complex data fill the float
+					// arrays.
+					if (ParentTrace.DataSetType == DataSetType.Double)
 					{
 						if (ParentTrace.XDataD != null && ParentTrace.YDataD != null)
 						{
 							m_x = ParentTrace.XDataD[m_pointIndex];
 							m_y = ParentTrace.YDataD[m_pointIndex];
+						}
+					}
+					else
+					{
+						if (ParentTrace.XDataF != null && ParentTrace.YDataF != null)
+						{
+							m_x = ParentTrace.XDataF[m_pointIndex];
+							m_y = ParentTrace.YDataF[m_pointIndex];
 						}
 					}
 					if (this.ParentTrace.Parent != null)
@@ -1156,7 +1156,7 @@ namespace Agilent.TMFrameworkInternal.DataVisualization
                     this.YFormat = "A4";
                 }
             }
-            else if (parent.GraphType == GraphType.Graph)
+            else if (parent.GraphType == GraphType.YGraph)
             {
                 if (this.XUnits == "DEFAULT")
                 {

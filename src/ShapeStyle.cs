@@ -74,6 +74,10 @@ namespace Agilent.TMFrameworkInternal.DataVisualization
         /// <summary>
         /// Marks the data point with a star.
         /// </summary>
-        Star = 12
+        Star = 12,
+        /// <summary>
+        /// Draws no shape at the data point.
+        /// </summary>
+        NoShape = 13
     }
 }

@@ -129,3 +129,45 @@ namespace Agilent.TMFrameworkInternal.DataVisualization
 		}		
 	}
 }
+
+namespace Agilent.TMFrameworkInternal.DataVisualization
+{
+	/// <summary>
+	/// A trace of a spectrum: the magnitude of each complex point against frequency.
+	/// </summary>
+	[System.ComponentModel.TypeConverter(typeof(SpectrumTraceConverter))]
+	public class SpectrumTrace : Trace
+	{
+		/// <summary>
+		/// Initializes an empty trace.
+		/// </summary>
+		public SpectrumTrace()
+		{
+		}
+
+		/// <summary>
+		/// Initializes a trace with all of its settings; used by designer serialization.
+		/// </summary>
+		public SpectrumTrace(Line line, FillBar fillBar, Shape points, bool visible, string displayName)
+			: base(line, fillBar, points, visible, displayName)
+		{
+		}
+
+		/// <summary>
+		/// Sets the spectrum: the points are spread evenly from startFrequency to stopFrequency
+		/// and plotted as their magnitudes. Call the graph's PlotAll to show them.
+		/// </summary>
+		public void SetData(System.Numerics.Complex[] complexData, double startFrequency, double stopFrequency)
+		{
+			float[] xData = new float[complexData.Length];
+			float[] yData = new float[complexData.Length];
+			double step = complexData.Length > 1 ? (stopFrequency - startFrequency) / (complexData.Length - 1) : 0;
+			for(int i = 0; i < complexData.Length; i++)
+			{
+				xData[i] = (float)(startFrequency + i * step);
+				yData[i] = (float)complexData[i].Magnitude;
+			}
+			SetFloatData(xData, yData, DataSetType.Complex);
+		}
+	}
+}
