@@ -631,8 +631,9 @@ namespace Agilent.TMFrameworkInternal.DataVisualization
 								else
 								{
 									// The narrowing is undone only when the spacing saved before
-									// it again fits within half the plot width.
-									if(MajorTick.AutoMagicIsIn 
+									// it again fits within half the plot width, and no widening
+									// happened in this set.
+									if(MajorTick.AutoMagicIsIn && !isAutoMagicOutChecked
 										&& MajorTick.SpacingB4AutoMagicIn <= tickSpacingValue)  // if we're auto-zooming in then zoom out
 									{
 										MajorTick.Spacing = MajorTick.SpacingB4AutoMagicIn;
@@ -686,7 +687,7 @@ namespace Agilent.TMFrameworkInternal.DataVisualization
 								}
 								else
 								{
-									if(MajorTick.AutoMagicIsIn && MajorTick.SpacingB4AutoMagicIn <= tickSpacingValue)  // if we're auto-zooming in then zoom out
+									if(MajorTick.AutoMagicIsIn && !isAutoMagicOutChecked && MajorTick.SpacingB4AutoMagicIn <= tickSpacingValue)  // if we're auto-zooming in then zoom out
 									{
 										MajorTick.Spacing = MajorTick.SpacingB4AutoMagicIn;
 										MajorTick.AutoMagicIsIn = false;
@@ -924,7 +925,7 @@ namespace Agilent.TMFrameworkInternal.DataVisualization
 								}
 								else
 								{
-									if(MajorTick.AutoMagicIsIn 
+									if(MajorTick.AutoMagicIsIn && !isAutoMagicOutChecked
 										&& MajorTick.SpacingB4AutoMagicIn <= tickSpacingValue)  // if we're auto-zooming in then zoom out
 									{
 										MajorTick.Spacing = MajorTick.SpacingB4AutoMagicIn;
@@ -977,7 +978,7 @@ namespace Agilent.TMFrameworkInternal.DataVisualization
 								}
 								else
 								{
-									if(MajorTick.AutoMagicIsIn && MajorTick.SpacingB4AutoMagicIn <= tickSpacingValue)  // if we're auto-zooming in then zoom out
+									if(MajorTick.AutoMagicIsIn && !isAutoMagicOutChecked && MajorTick.SpacingB4AutoMagicIn <= tickSpacingValue)  // if we're auto-zooming in then zoom out
 									{
 										MajorTick.Spacing = MajorTick.SpacingB4AutoMagicIn;
 										MajorTick.AutoMagicIsIn = false;
@@ -1480,7 +1481,7 @@ namespace Agilent.TMFrameworkInternal.DataVisualization
 								}
 								else
 								{
-									if(MajorTick.AutoMagicIsIn 
+									if(MajorTick.AutoMagicIsIn && !isAutoMagicOutChecked
 										&& MajorTick.SpacingB4AutoMagicIn <= tickSpacingValue)  // if we're auto-zooming in then zoom out
 									{
 										MajorTick.Spacing = MajorTick.SpacingB4AutoMagicIn;
@@ -1533,7 +1534,7 @@ namespace Agilent.TMFrameworkInternal.DataVisualization
 								}
 								else
 								{
-									if(MajorTick.AutoMagicIsIn && MajorTick.SpacingB4AutoMagicIn <= tickSpacingValue)  // if we're auto-zooming in then zoom out
+									if(MajorTick.AutoMagicIsIn && !isAutoMagicOutChecked && MajorTick.SpacingB4AutoMagicIn <= tickSpacingValue)  // if we're auto-zooming in then zoom out
 									{
 										MajorTick.Spacing = MajorTick.SpacingB4AutoMagicIn;
 										MajorTick.AutoMagicIsIn = false;
