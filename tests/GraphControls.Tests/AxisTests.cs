@@ -1,5 +1,4 @@
 using System;
-using System.ComponentModel;
 using System.Drawing;
 using Agilent.TMFrameworkInternal.DataVisualization;
 using Xunit;
@@ -8,18 +7,6 @@ namespace GraphControls.Tests
 {
 	public class AxisTests
 	{
-		/// <summary>
-		/// A site that puts a graph in design mode.
-		/// </summary>
-		private class DesignSite : ISite
-		{
-			public IComponent Component { get; set; }
-			public IContainer Container { get { return null; } }
-			public bool DesignMode { get { return true; } }
-			public string Name { get; set; }
-			public object GetService(Type serviceType) { return null; }
-		}
-
 		[Fact]
 		public void ABoundThatCrossesItsPartnerWaitsForItAndThrowsIfItStillCrosses()
 		{
@@ -44,7 +31,7 @@ namespace GraphControls.Tests
 		public void InDesignModeACrossingBoundThrowsAtOnce()
 		{
 			YGraph graph = new YGraph();
-			graph.Site = new DesignSite { Component = graph };
+			graph.Site = new GraphTestHelper.DesignSite { Component = graph };
 
 			ArgumentException min = Assert.Throws<ArgumentException>(() => graph.YAxis.MinValue = 100);
 			ArgumentException max = Assert.Throws<ArgumentException>(() => graph.YAxis.MaxValue = -100);

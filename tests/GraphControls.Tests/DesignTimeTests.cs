@@ -117,15 +117,6 @@ namespace GraphControls.Tests
 			Assert.Equal(new Rectangle(30, 250, 300, 20), chart.HScrollBar.Bounds);
 		}
 
-		class Site : ISite
-		{
-			public IComponent Component { get; set; }
-			public IContainer Container { get { return null; } }
-			public bool DesignMode { get { return true; } }
-			public string Name { get; set; }
-			public object GetService(Type serviceType) { return null; }
-		}
-
 		[Fact]
 		public void DesignersAssociateTheGraphTraces()
 		{
@@ -134,7 +125,7 @@ namespace GraphControls.Tests
 				new MagnitudeSpectrumGraph.MagnitudeSpectrumGraphDesigner(), new WaveformGraph.WaveformGraphDesigner() };
 			for(int i = 0; i < graphs.Length; i++)
 			{
-				graphs[i].Site = new Site { Component = graphs[i], Name = "g" + i };
+				graphs[i].Site = new GraphTestHelper.DesignSite { Component = graphs[i], Name = "g" + i };
 				designers[i].Initialize(graphs[i]);
 				object traces = graphs[i].GetType().GetProperty("Traces").GetValue(graphs[i]);
 				Assert.Same(traces, designers[i].AssociatedComponents);

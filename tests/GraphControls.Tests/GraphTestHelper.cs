@@ -1,3 +1,5 @@
+using System;
+using System.ComponentModel;
 using System.Drawing;
 using System.Reflection;
 using System.Windows.Forms;
@@ -9,6 +11,18 @@ namespace GraphControls.Tests
 	/// </summary>
 	internal static class GraphTestHelper
 	{
+		/// <summary>
+		/// A site that puts a graph in design mode.
+		/// </summary>
+		internal class DesignSite : ISite
+		{
+			public IComponent Component { get; set; }
+			public IContainer Container { get { return null; } }
+			public bool DesignMode { get { return true; } }
+			public string Name { get; set; }
+			public object GetService(Type serviceType) { return null; }
+		}
+
 		internal static Bitmap Paint(Control control)
 		{
 			Bitmap image = new Bitmap(control.Width, control.Height);
