@@ -647,10 +647,10 @@ namespace Agilent.TMFrameworkInternal.DataVisualization
 			}
 			display.LongestMkrHeader = longest;
 			float valueWidth = g.MeasureString("dX: - 888.8888E+888Hz", font).Width;
-			display.Location = new Point(area.Left + 4, area.Top + 4);
+			display.Size = new Size((int)Math.Ceiling(19 + longest + 4 + 2 * valueWidth) + 2, (int)Math.Ceiling(rows * lineHeight) + 2);
+			display.Location = new Point(Math.Max(area.Left, area.Right - display.Size.Width - 4), area.Top + 4);
 			display.XBound = new RectangleF(display.Location.X + 19 + (float)longest + 4, display.Location.Y, valueWidth, lineHeight);
 			display.YBound = new RectangleF(display.XBound.Right, display.Location.Y, valueWidth, lineHeight);
-			display.Size = new Size((int)(display.YBound.Right - display.Location.X) + 2, (int)Math.Ceiling(rows * lineHeight) + 2);
 			using(Brush brush = new SolidBrush(display.BackColor))
 			{
 				g.FillRectangle(brush, display.Bound);

@@ -6,7 +6,7 @@ namespace Agilent.TMFrameworkInternal.DataVisualization
 {
 	/// <summary>
 	/// The marker readout: a row with the name, X and Y of each visible marker, and a row per
-	/// delta marker, in the top left corner of the plot area.
+	/// delta marker, in the top right corner of the plot area.
 	/// </summary>
 	[TypeConverter(typeof(ExpandableObjectConverter))]
 	public class MarkerDisplay : InformationDisplay
