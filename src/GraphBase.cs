@@ -532,16 +532,16 @@ namespace Agilent.TMFrameworkInternal.DataVisualization
 			}
 		}
 
+		/// <summary>
+		/// Draws the fills of the visible traces first, so that no fill covers another trace's
+		/// line, then their lines and point shapes.
+		/// </summary>
 		private void DrawTraces(Graphics g, Rectangle area)
 		{
 			foreach(Trace trace in m_traces)
 			{
 				Point[] points = trace.ScaledPointArray;
-				if(!trace.Visible || points == null)
-				{
-					continue;
-				}
-				if(trace.FillBarStyle.Visible && points.Length > 1)
+				if(trace.Visible && points != null && trace.FillBarStyle.Visible && points.Length > 1)
 				{
 					Point[] polygon = new Point[points.Length + 2];
 					points.CopyTo(polygon, 0);
@@ -551,6 +551,14 @@ namespace Agilent.TMFrameworkInternal.DataVisualization
 					{
 						g.FillPolygon(brush, polygon);
 					}
+				}
+			}
+			foreach(Trace trace in m_traces)
+			{
+				Point[] points = trace.ScaledPointArray;
+				if(!trace.Visible || points == null)
+				{
+					continue;
 				}
 				if(trace.Line.Visible && points.Length > 1)
 				{
