@@ -76,7 +76,6 @@ namespace Agilent.TMFrameworkInternal.DataVisualization
 			this.DoubleBuffered = true;
 			this.SetStyle(ControlStyles.ResizeRedraw, true);
 			this.Size = new Size(400, 300);
-			UpdatePlotArea();
 		}
 
 		#region public properties
@@ -463,11 +462,7 @@ namespace Agilent.TMFrameworkInternal.DataVisualization
 			base.OnPaint(e);
 			Graphics g = e.Graphics;
 			Rectangle area = m_plotArea.ScalingBound;
-			UpdatePlotArea();
-			foreach(Trace trace in m_traces)
-			{
-				trace.ScaledPointArray = trace.ReadyToPlot ? m_scaler.ScalePoints(trace) : null;
-			}
+			ScaleTraces();
 			DrawGraticule(g, area);
 			g.SetClip(area);
 			DrawTraces(g, area);
@@ -500,6 +495,17 @@ namespace Agilent.TMFrameworkInternal.DataVisualization
 					boxPen.DashStyle = DashStyle.Dot;
 					g.DrawRectangle(boxPen, BoxOf(m_dragStart, m_dragEnd));
 				}
+			}
+		}
+
+		/// <summary>
+		/// Scales every trace's data to pixels with the axes' current ranges.
+		/// </summary>
+		private void ScaleTraces()
+		{
+			foreach(Trace trace in m_traces)
+			{
+				trace.ScaledPointArray = trace.ReadyToPlot ? m_scaler.ScalePoints(trace) : null;
 			}
 		}
 
@@ -885,9 +891,10 @@ namespace Agilent.TMFrameworkInternal.DataVisualization
 		{
 			Marker nearest = null;
 			long best = long.MaxValue;
+			ScaleTraces();
 			foreach(KeyValuePair<Marker, Trace> pair in ReadoutMarkers())
 			{
-				Point point = m_scaler.ScalePoints(pair.Value)[pair.Key.PointIndex];
+				Point point = pair.Value.ScaledPointArray[pair.Key.PointIndex];
 				long dx = point.X - location.X;
 				long dy = point.Y - location.Y;
 				if(dx * dx + dy * dy < best)
@@ -904,14 +911,13 @@ namespace Agilent.TMFrameworkInternal.DataVisualization
 		/// </summary>
 		private void MoveMarkersIntoView()
 		{
+			ScaleTraces();
 			foreach(KeyValuePair<Marker, Trace> pair in ReadoutMarkers())
 			{
-				Trace trace = pair.Value;
-				trace.ScaledPointArray = m_scaler.ScalePoints(trace);
-				Point point = trace.ScaledPointArray[pair.Key.PointIndex];
+				Point point = pair.Value.ScaledPointArray[pair.Key.PointIndex];
 				if(!IsInPlotArea(point.X, point.Y))
 				{
-					pair.Key.PointIndex = pair.Key.GetPntIdxAt1stViewablePosition(trace, this);
+					pair.Key.PointIndex = pair.Key.GetPntIdxAt1stViewablePosition(pair.Value, this);
 				}
 			}
 		}
