@@ -821,7 +821,7 @@ namespace Agilent.TMFrameworkInternal.DataVisualization
 				// esentially, it is checking if maxV is going to be changed.
 				if(value <= MinValue)
 				{
-					if(Parent.IsDesignMode)
+					if(Parent != null && Parent.IsDesignMode)
 					{
 						if(value <= MinValue)
 						{
@@ -1635,7 +1635,7 @@ namespace Agilent.TMFrameworkInternal.DataVisualization
 					string num="1";
 					int tmp=1;
 					int tmpL=TickLabels.Format.Length;
-					if(TickLabels.Format.Substring(1,1)=="t")
+					if(TickLabels.Format.Length > 1 && TickLabels.Format.Substring(1,1)=="t")
 					{
 						tmp = tmpL-2;
 						num = TickLabels.Format.Substring(2,tmp);

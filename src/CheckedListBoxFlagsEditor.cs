@@ -17,8 +17,8 @@ namespace Agilent.TMFrameworkInternal.DataVisualization
 		private CheckedListBox m_checkedListBox;
 		private System.Type m_enumType;
 		/// <summary>
-		/// This is set on the first click inside the list and is never cleared here, so LostFocus
-		/// is hooked at most once per editor instance.
+		/// This is set on the first click inside the list and cleared for each new list, so
+		/// LostFocus is hooked at most once per list.
 		/// </summary>
 		private bool m_handleLostfocus = false;
 
@@ -41,6 +41,7 @@ namespace Agilent.TMFrameworkInternal.DataVisualization
 			// create a CheckedListBox and populate it with all of the flags of
 			// associated with the passed in value.
 			m_checkedListBox = new CheckedListBox();
+			m_handleLostfocus = false;
 
 			// assign the CheckedListBox a border and a checkbox control.
 			m_checkedListBox.BorderStyle = BorderStyle.FixedSingle;
@@ -96,6 +97,8 @@ namespace Agilent.TMFrameworkInternal.DataVisualization
 				// OR (aggregate) the flags to be returned.
 				objValue |= enumEntry;
 			}
+			// The list is made anew for each edit, so it is released once read.
+			m_checkedListBox.Dispose();
 			// return objValue to our origin.
 			return Enum.ToObject(context.PropertyDescriptor.PropertyType, objValue);
 		}
@@ -142,7 +145,7 @@ namespace Agilent.TMFrameworkInternal.DataVisualization
 		{
 			if(!m_handleLostfocus)
 			{
-				if (m_checkedListBox.ClientRectangle.Contains(m_checkedListBox.PointToClient(new Point(e.X,e.Y))))
+				if (m_checkedListBox.ClientRectangle.Contains(e.X,e.Y))
 				{
 					// Closing is tied to focus loss only after the user has clicked inside the
 					// list.

@@ -39,8 +39,7 @@ namespace Agilent.TMFrameworkInternal.DataVisualization
         public MajorTick(int length, double spacing, int countPerLabel)
         {
             // This constructor leaves the parent axis null, so setting Spacing, Length or
-            // CountPerTickLabel afterwards fails when ParentGraph reads it until ParentAxis is
-            // assigned.
+            // CountPerTickLabel afterwards repaints nothing until ParentAxis is assigned.
             m_length = length;
             m_spacing = spacing;
             m_spacingB4AutoMagicOut = m_spacing;
@@ -145,13 +144,13 @@ namespace Agilent.TMFrameworkInternal.DataVisualization
         }
 
         /// <summary>
-        /// Reads through the parent axis, so it needs ParentAxis to be set.
+        /// Reads through the parent axis; null while ParentAxis is not set.
         /// </summary>
         private GraphBase ParentGraph 
         {
             get
             {
-                return m_parentAxis.Parent;
+                return m_parentAxis == null ? null : m_parentAxis.Parent;
             }
         }
 

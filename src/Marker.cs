@@ -522,7 +522,7 @@ namespace Agilent.TMFrameworkInternal.DataVisualization
                     {
                         if (ParentTrace.Parent != null)
                         {
-                            if (ParentTrace.Parent.TrackableMarker != null)
+                            if (ParentTrace.Parent.TrackableMarker != null && ParentTrace.Parent.TrackableMarker != this)
                             {
                                 ParentTrace.Parent.TrackableMarker.TrackingEnabled = false;
                             }
@@ -879,10 +879,6 @@ namespace Agilent.TMFrameworkInternal.DataVisualization
 		internal void  DrawMkrInfo(Graphics g, GraphBase parent, Trace parentTrace, int mkrIdx)
 		{
             this.Parent = parent;
-			SolidBrush trBrush = new SolidBrush(parentTrace.Line.Color),
-				mBrush = new SolidBrush(this.Shape.Color),
-				bkBrush = new SolidBrush(parent.MarkerDisplay.BackColor),
-				fntBrush = new SolidBrush(parent.MarkerDisplay.FontColor);
 			PointF headerLoc;
 			headerLoc = new PointF(parent.MarkerDisplay.Location.X + 13 + 6, parent.MarkerDisplay.Location.Y + (parent.MarkerDisplay.LineCount * parent.MarkerDisplay.LineHeight));
 			RectangleF nbound = new RectangleF(headerLoc, parent.MarkerDisplay.Size);
@@ -928,6 +924,10 @@ namespace Agilent.TMFrameworkInternal.DataVisualization
 			string xFormattedVal = this.FormattedValue(x, "  X:", XFormatProvider, XFormat, XUnits);
 			string yFormattedVal = this.FormattedValue(y, "  Y:", YFormatProvider, YFormat, YUnits);
 
+			SolidBrush trBrush = new SolidBrush(parentTrace.Line.Color),
+				mBrush = new SolidBrush(this.Shape.Color),
+				bkBrush = new SolidBrush(parent.MarkerDisplay.BackColor),
+				fntBrush = new SolidBrush(parent.MarkerDisplay.FontColor);
 			try
 			{
 				g.DrawString(markerHeader, parent.MarkerDisplay.Font, fntBrush, nbound);
@@ -1413,15 +1413,13 @@ namespace Agilent.TMFrameworkInternal.DataVisualization
             // "A4" becomes "E4" and "Mt4" becomes "E4" because the "t" is skipped.
             if (min < -1e300 || min > 1e300)
             {
-                // The format must be at least two characters here, because Substring(1, 1) is
-                // read; a one-letter format such as "G" passes this test only when it starts with
-                // one of these letters.
+                // A one-letter format such as "M" has no digits to keep and becomes plain "E".
                 if (format.Substring(0, 1) == "A" || format.Substring(0, 1) == "M" || format.Substring(0, 1) == "m" || format.Substring(0, 1) == "S")
                 {
                     string sigit = "1";
                     int s = 1;
                     int end = format.Length;
-                    if (format.Substring(1, 1) == "t")
+                    if (format.Length > 1 && format.Substring(1, 1) == "t")
                     {
                         s = end - 2;
                         sigit = format.Substring(2, s);

@@ -191,7 +191,7 @@ namespace Agilent.TMFrameworkInternal.DataVisualization
 		/// <summary>
 		/// Specifies the size of the marker or point.
 		/// </summary>
-		[DefaultValue(ShapeSize.Small),Category("Graph"),
+		[DefaultValue(ShapeSize.Medium),Category("Graph"),
 		 Description("Specifies the size of the marker or point.")]
 		public ShapeSize Size
 		{
@@ -616,7 +616,7 @@ namespace Agilent.TMFrameworkInternal.DataVisualization
 		///  property when the scroll box is moved a small distance
 		/// </summary>
 		[Category("Graph"),
-		Description(" The value to be added to or subtracted from the Value property when the scroll box is moved a small distance"),DefaultValue(10)]
+		Description(" The value to be added to or subtracted from the Value property when the scroll box is moved a small distance"),DefaultValue(1)]
 		public int SmallChange
 		{
 			get

@@ -136,12 +136,20 @@ namespace GraphControls.Tests
 		{
 			public CheckedListBox List;
 			public Action<CheckedListBox> OnDropDown;
+			public int Closed;
 			public object GetService(Type serviceType) { return this; }
-			public void CloseDropDown() { }
+			public void CloseDropDown() { Closed++; }
 			public void DropDownControl(Control control)
 			{
+				// Like a property grid, the list drops down in a window away from the screen's corner.
 				List = (CheckedListBox)control;
-				OnDropDown(List);
+				using(Form dropDown = new Form { StartPosition = FormStartPosition.Manual, Location = new Point(300, 200) })
+				{
+					dropDown.Controls.Add(List);
+					dropDown.Show();
+					OnDropDown(List);
+					dropDown.Controls.Remove(List);
+				}
 			}
 			public DialogResult ShowDialog(Form dialog) { return DialogResult.OK; }
 		}
@@ -184,6 +192,29 @@ namespace GraphControls.Tests
 			Assert.Equal(new object[] { "ShowAll" }, new ArrayList(service.List.CheckedItems).ToArray());
 
 			Assert.Equal(given, editor.EditValue(new Context(), new ServiceContainer(), given));
+		}
+
+		[Fact]
+		public void FlagsEditorClosesWhenTheListLosesFocusAfterAClickInIt()
+		{
+			CheckedListBoxFlagsEditor editor = new CheckedListBoxFlagsEditor();
+			EditorService service = new EditorService();
+			bool closed = false;
+			service.OnDropDown = list =>
+			{
+				int before = service.Closed;
+				GraphTestHelper.Mouse(list, "OnMouseDown", 5, 5);
+				typeof(Control).GetMethod("OnLostFocus", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+					.Invoke(list, new object[] { EventArgs.Empty });
+				closed = service.Closed > before;
+			};
+			// Each edit drops down a new list, and each one closes.
+			for(int edit = 0; edit < 2; edit++)
+			{
+				closed = false;
+				editor.EditValue(new Context(), service, ContextMenuOptions.ShowZoom);
+				Assert.True(closed);
+			}
 		}
 	}
 }

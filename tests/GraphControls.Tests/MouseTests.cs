@@ -101,6 +101,12 @@ namespace GraphControls.Tests
 			Assert.Equal(90, far.PointIndex);
 			Assert.Equal(70, linked.PointIndex);
 			Assert.Equal(30, linked.Y);
+
+			// Dragging the same marker again keeps it the tracking one.
+			GraphTestHelper.Drag(graph, Pixel(graph, 70, 70), Pixel(graph, 50, 50));
+			Assert.Same(near, graph.TrackableMarker);
+			Assert.True(near.TrackingEnabled);
+			Assert.Equal(50, near.PointIndex);
 		}
 
 		[Fact]
