@@ -590,7 +590,8 @@ namespace Agilent.TMFrameworkInternal.DataVisualization
 						int x = 0;
 						int y = 0;
 
-						if (ParentTrace.ScaledPointArray != null)
+						// The old index may be past the data when the trace got fewer points.
+						if (ParentTrace.ScaledPointArray != null && m_lastPntIdx < ParentTrace.ScaledPointArray.Length)
 						{
 							// The 8-pixel offset and the 17 by 13 size, widened by twice the line
 							// thickness, form the repaint box around the old point position.
@@ -948,7 +949,8 @@ namespace Agilent.TMFrameworkInternal.DataVisualization
 					
 					for (int i = 0 ; i < DeltaMarkers.Count; i ++)
 					{
-						if (DeltaMarkers[i] != null)
+						// A delta whose point is past its trace's data, which may have shrunk, gets no row.
+						if (DeltaMarkers[i] != null && DeltaMarkers[i].PointIndex < DeltaMarkers[i].ParentTrace.PointCount)
 						{
 							if (DeltaMarkers[i].ParentTrace.XDataD != null)
 							{
@@ -1093,8 +1095,7 @@ namespace Agilent.TMFrameworkInternal.DataVisualization
 			}
 			if (HorizontalLine.Visible)
 			{
-				// The horizontal cursor uses the shape's pen, not the HorizontalLine pen built in
-				// DrawMarker.
+				// The horizontal cursor uses the HorizontalLine pen that DrawMarker passes in as pen.
 				g.DrawLine(
 					pen,
 					new Point(x-pix,y),

@@ -49,6 +49,27 @@ namespace GraphControls.Tests
 		}
 
 		[Fact]
+		public void MarkersKeepWorkingWhenTheirTraceGetsFewerPoints()
+		{
+			YGraph graph = RampGraph();
+			Marker marker = new Marker();
+			Marker delta = new Marker();
+			graph.Traces[0].Markers.Add(marker);
+			graph.Traces[0].Markers.Add(delta);
+			marker.PointIndex = 5;
+			delta.PointIndex = 95;
+			marker.DeltaMarkers.Add(delta);
+			graph.MarkerDisplay.Visible = true;
+			GraphTestHelper.Paint(graph);
+
+			graph.PlotDefaultTrace(new double[] { 0, 3, 6, 9, 12, 15, 18, 21, 24, 27, 30 });
+			GraphTestHelper.Paint(graph);
+			Assert.Equal(1, graph.MarkerDisplay.LineCount);
+			delta.PointIndex = 8;
+			Assert.Equal(24, delta.Y);
+		}
+
+		[Fact]
 		public void ARejectedFormatOrThicknessThrowsAndKeepsTheOldValue()
 		{
 			Marker marker = new Marker();
