@@ -1136,11 +1136,10 @@ namespace Agilent.TMFrameworkInternal.DataVisualization
 									// factor follows the new span. It is then lowered again so
 									// later user sets behave normally.
 									MinMaxChangedByZoom = true;
-									// Worked example: margin 10 with data 0..200 gives 20, so the
-									// axis shows -20..220.
-									double margin = m_autoScaleMargin*(Parent.XMax-Parent.XMin)/100;
-									MinValue = Parent.XMin-margin;
-									MaxValue = Parent.XMax+margin;
+									// AutoScale applies the margin. Worked example: margin 10 with
+									// data 0..200 gives 20, so the axis shows -20..220. Flat data
+									// takes AutoScale's fallback margin.
+									AutoScale = true;
 									MinMaxChangedByZoom = false;
 									Parent.PushXMinMaxValue(Parent);
 								}
@@ -1150,9 +1149,7 @@ namespace Agilent.TMFrameworkInternal.DataVisualization
 								if(!Parent.IsDesignMode && Parent.DataPlotted)
 								{
 									MinMaxChangedByZoom = true;
-									double margin = m_autoScaleMargin*(Parent.YMax-Parent.YMin)/100;
-									MinValue = Parent.YMin-margin;
-									MaxValue = Parent.YMax+margin;
+									AutoScale = true;
 									MinMaxChangedByZoom = false;
 									Parent.PushYMinMaxValue(Parent);
 								}

@@ -24,8 +24,7 @@ namespace Agilent.TMFrameworkInternal.DataVisualization
             m_spacingB4AutoMagicIn = m_spacing;
             m_autoMagicIsOut = false;
             m_autoMagicIsIn = false;
-            // The constructor uses 2 even though the designer default attribute on
-            // CountPerTickLabel says 1.
+            // CountPerTickLabel's designer default attribute says 2 as well.
             m_countPerLabel = 2;
         }
 
@@ -116,7 +115,7 @@ namespace Agilent.TMFrameworkInternal.DataVisualization
         /// <summary>
         /// Gets or sets an integer value which determines how many major ticks there are between tick labels. The Value must be greater than 0.
         /// </summary>
-        [DefaultValue(1)]
+        [DefaultValue(2)]
         [Description("This property defines the number of major ticks per tick label.")]
         public int CountPerTickLabel
         {

@@ -41,7 +41,7 @@ namespace Agilent.TMFrameworkInternal.DataVisualization
 		/// Gets or sets how many major ticks there are per tick label: the axis's
 		/// MajorTick.CountPerTickLabel.
 		/// </summary>
-		[DefaultValue(1), Description("The number of major ticks per tick label.")]
+		[DefaultValue(2), Description("The number of major ticks per tick label.")]
 		public int TicksPerLabel
 		{
 			get { return m_parentAxis.MajorTick.CountPerTickLabel; }

@@ -59,6 +59,16 @@ namespace GraphControls.Tests
 			graph.UndoZoom();
 			Assert.Equal(-20, graph.YAxis.MinValue);
 			Assert.Equal(220, graph.YAxis.MaxValue);
+
+			// Flat data gets the same margin as autoscaling gives it, and the range zooms.
+			YGraph flat = new YGraph();
+			flat.PlotDefaultTrace(new double[] { 5, 5, 5 });
+			flat.YAxis.AutoScaleMargin = 10;
+			Assert.Equal(4, flat.YAxis.MinValue);
+			Assert.Equal(6, flat.YAxis.MaxValue);
+			flat.YAxis.MinValue = 5.2;
+			flat.YAxis.MaxValue = 5.8;
+			Assert.Equal(5.8, flat.YAxis.MaxValue);
 		}
 
 		[Fact]
