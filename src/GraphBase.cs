@@ -591,21 +591,11 @@ namespace Agilent.TMFrameworkInternal.DataVisualization
 
 		private void DrawMarkers(Graphics g)
 		{
-			foreach(Trace trace in m_traces)
+			foreach(KeyValuePair<Marker, Trace> pair in ReadoutMarkers())
 			{
-				if(!trace.Visible || trace.ScaledPointArray == null)
-				{
-					continue;
-				}
-				foreach(Marker marker in trace.Markers)
-				{
-					if(marker.Visible && marker.PointIndex < trace.PointCount)
-					{
-						Point point = trace.ScaledPointArray[marker.PointIndex];
-						marker.ShapeRect = new Rectangle(point.X - 8, point.Y - 8, 17, 17);
-						marker.DrawMarker(g, marker.PointIndex, trace, this);
-					}
-				}
+				Point point = pair.Value.ScaledPointArray[pair.Key.PointIndex];
+				pair.Key.ShapeRect = new Rectangle(point.X - 8, point.Y - 8, 17, 17);
+				pair.Key.DrawMarker(g, pair.Key.PointIndex, pair.Value, this);
 			}
 		}
 
@@ -889,21 +879,14 @@ namespace Agilent.TMFrameworkInternal.DataVisualization
 		/// </summary>
 		private Marker NearestMarker(Point location)
 		{
-			Marker nearest = null;
-			long best = long.MaxValue;
 			ScaleTraces();
-			foreach(KeyValuePair<Marker, Trace> pair in ReadoutMarkers())
+			List<KeyValuePair<Marker, Trace>> markers = ReadoutMarkers();
+			if(markers.Count == 0)
 			{
-				Point point = pair.Value.ScaledPointArray[pair.Key.PointIndex];
-				long dx = point.X - location.X;
-				long dy = point.Y - location.Y;
-				if(dx * dx + dy * dy < best)
-				{
-					best = dx * dx + dy * dy;
-					nearest = pair.Key;
-				}
+				return null;
 			}
-			return nearest;
+			Point[] points = markers.ConvertAll(pair => pair.Value.ScaledPointArray[pair.Key.PointIndex]).ToArray();
+			return markers[NearestPoint(points, location)].Key;
 		}
 
 		/// <summary>
