@@ -1,6 +1,5 @@
 using System;
 using System.Text;
-#pragma warning disable 0105
 using System.ComponentModel;
 using System.Drawing;
 using System.Drawing.Design;
@@ -66,7 +65,7 @@ namespace Agilent.TMFrameworkInternal.DataVisualization
 		private double m_preLogMinValue;
 		private double m_preLogMaxValue;
 		internal int m_labelMinSpacing = 2;
-		private SizeF m_previousLabelSize = new SizeF((float)25, (float)12);
+		private SizeF m_previousLabelSize = new SizeF(25, 12);
 		#endregion
 
 		#region constructor

@@ -120,7 +120,7 @@ namespace Agilent.TMFrameworkInternal.DataVisualization
 			// iterate over the entries of the checkedlistbox.
 			for (int i=0;i<m_checkedListBox.Items.Count;i++)
 			{
-				// A CurrentValue of 0 means the item is going from unchecked to checked. Any other
+				// An Unchecked CurrentValue means the item is going from unchecked to checked. Any other
 				// entry sharing a bit with it is then unchecked. For example, checking 3 clears 1
 				// and 2 but leaves 4. A 0-valued entry never shares a bit, so this rule never
 				// clears it.
@@ -133,7 +133,7 @@ namespace Agilent.TMFrameworkInternal.DataVisualization
 
 					// if the item is being checked, uncheck the other items
 					// that share bits with it.
-					if ((int) e.CurrentValue == 0 && (~val1 & val2) != val2)
+					if (e.CurrentValue == CheckState.Unchecked && (~val1 & val2) != val2)
 					{
 						m_checkedListBox.SetItemChecked(i,false);
 					}

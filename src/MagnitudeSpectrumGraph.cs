@@ -209,7 +209,7 @@ namespace Agilent.TMFrameworkInternal.DataVisualization
             // Traces 0 through iTrc are scanned inclusively, so iTrc must be below Traces.Count.
             for (int iTrace = 0; iTrace <= iTrc; iTrace++)
             {
-                SpectrumTrace trace = (SpectrumTrace)this.Traces[iTrace];
+                SpectrumTrace trace = this.Traces[iTrace];
 
                 // Complex traces keep their extents as floats, and all other data set types keep
                 // them as doubles.

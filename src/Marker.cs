@@ -1028,7 +1028,7 @@ namespace Agilent.TMFrameworkInternal.DataVisualization
 		{
             // Large is the fallback gap of 6 pixels; the gap shrinks by one per smaller size down
             // to 2 for Smallest.
-            int pix = Convert.ToInt32(6);
+            int pix = 6;
             if (this.Shape.Size == ShapeSize.Large)
 			{
 				pix = 6 ;

@@ -153,7 +153,7 @@ namespace Agilent.TMFrameworkInternal.DataVisualization
 						// shape other than Cross, marks the shape as chosen by the user.
 						if(this.ShapeSetByAuto == false)
 						{
-							if(((ShapeStyle)value) != ShapeStyle.NoShape)
+							if(value != ShapeStyle.NoShape)
 							{
 								m_shapeSetByUser = true;
 							}

@@ -172,5 +172,5 @@ namespace Agilent.TMFrameworkInternal.DataVisualization
 			}
 		}
 		#endregion
-	};
+	}
 }

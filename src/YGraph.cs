@@ -193,8 +193,7 @@ namespace Agilent.TMFrameworkInternal.DataVisualization
                 {
                     // Returning the traces lets design-time operations on the graph, such as copy
                     // and delete, carry the traces along.
-                    YGraph c = (YGraph)(this.Component);
-                    return c.Traces;
+                    return ((YGraph)this.Component).Traces;
                 }
             }
         }
