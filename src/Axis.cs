@@ -1606,16 +1606,16 @@ namespace Agilent.TMFrameworkInternal.DataVisualization
 			// The parsed format is wrapped into a composite format string. For example, "F2"
 			// becomes "{0:F2}". The units text is appended after formatting.
 			string lblTicksFormat = String.Format("{{0:{0}}}", TickLabels.ParsedFormat);
-			string tmpStr;
+			string label;
 			if (TickLabels.FormatProvider != null)
-				tmpStr = string.Format(TickLabels.FormatProvider, lblTicksFormat, val);
+				label = string.Format(TickLabels.FormatProvider, lblTicksFormat, val);
 			else
-				tmpStr = string.Format(lblTicksFormat, val);
-			tmpStr += TickLabels.Units;
-			return tmpStr;
+				label = string.Format(lblTicksFormat, val);
+			label += TickLabels.Units;
+			return label;
 		}
 
-		internal string GetFormattedValueNearBound(string format, double min)
+		internal string GetFormattedValueNearBound(string format, double value)
 		{
 			string str = "";
 			// Bounds beyond ±1e300 are formatted with exponential notation instead of the given
@@ -1628,31 +1628,31 @@ namespace Agilent.TMFrameworkInternal.DataVisualization
 				// TickLabels.LabelFormat.
 				if(TickLabels.Format.Substring(0,1)=="A"||TickLabels.Format.Substring(0,1)=="M"||TickLabels.Format.Substring(0,1)=="m"||TickLabels.Format.Substring(0,1)=="S")
 				{
-					string num="1";
-					int tmp=1;
-					int tmpL=TickLabels.Format.Length;
+					string digits="1";
+					int digitCount=1;
+					int formatLength=TickLabels.Format.Length;
 					if(TickLabels.Format.Length > 1 && TickLabels.Format.Substring(1,1)=="t")
 					{
-						tmp = tmpL-2;
-						num = TickLabels.Format.Substring(2,tmp);
-						TickLabels.LabelFormat = "E"+num;
+						digitCount = formatLength-2;
+						digits = TickLabels.Format.Substring(2,digitCount);
+						TickLabels.LabelFormat = "E"+digits;
 					}
 					else
 					{
-						tmp = tmpL -1;
-						num = TickLabels.Format.Substring(1,tmp);
-						TickLabels.LabelFormat = "E"+num;
+						digitCount = formatLength -1;
+						digits = TickLabels.Format.Substring(1,digitCount);
+						TickLabels.LabelFormat = "E"+digits;
 					}
 				}
 				// The format argument passed in is replaced here, so for extreme bounds only
 				// LabelFormat decides the text, and FormatProvider is not used.
 				format = String.Format("{{0:{0}}}",TickLabels.LabelFormat);
-				str = String.Format(format,min);
+				str = String.Format(format,value);
 			}
 			else if(TickLabels.FormatProvider != null)
-				str = string.Format(TickLabels.FormatProvider, format, min);
+				str = string.Format(TickLabels.FormatProvider, format, value);
 			else
-				str = String.Format(format, min);
+				str = String.Format(format, value);
 
 			return str;
 		}

@@ -19,7 +19,7 @@ namespace Agilent.TMFrameworkInternal.DataVisualization
 	{
 		private System.ComponentModel.IContainer components = null;
 		
-		private XYTraceCollection m_xYTraceCollection;
+		private XYTraceCollection m_xyTraceCollection;
 		
 		#region Class Constructors
 		/// <summary>
@@ -31,9 +31,9 @@ namespace Agilent.TMFrameworkInternal.DataVisualization
 			
 			GraphType = GraphType.ComplexGraph;
 			
-			m_xYTraceCollection = new XYTraceCollection(this);
+			m_xyTraceCollection = new XYTraceCollection(this);
 			
-			TracesInternal = m_xYTraceCollection;
+			TracesInternal = m_xyTraceCollection;
 			
 			Title.Text = "ComplexGraph";
 			
@@ -81,7 +81,7 @@ namespace Agilent.TMFrameworkInternal.DataVisualization
 		{
 			get
 			{
-				return m_xYTraceCollection;
+				return m_xyTraceCollection;
 			}
 		}
 		#endregion

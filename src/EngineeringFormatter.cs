@@ -21,7 +21,7 @@ namespace Agilent.TMFrameworkInternal.DataVisualization
         /// <summary>
         /// Index of the empty prefix (1E+0) in m_prefixes.
         /// </summary>
-        private const int m_unitPrefixIndex = 8;
+        private const int UnitPrefixIndex = 8;
 
         /// <summary>
         /// Returns this object when a custom formatter is asked for, otherwise null.
@@ -112,7 +112,7 @@ namespace Agilent.TMFrameworkInternal.DataVisualization
             {
                 groupExponent = exponent - ((exponent % 3) + 3) % 3;
             }
-            int prefixIndex = groupExponent / 3 + m_unitPrefixIndex;
+            int prefixIndex = groupExponent / 3 + UnitPrefixIndex;
             if (style == 'A' && (prefixIndex < 0 || prefixIndex >= m_prefixes.Length))
             {
                 style = 'S';

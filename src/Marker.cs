@@ -1406,49 +1406,49 @@ namespace Agilent.TMFrameworkInternal.DataVisualization
             return str;
         }
 
-        internal string GetFormattedValueNearBound(IFormatProvider formatProvider, string format, double min)
+        internal string GetFormattedValueNearBound(IFormatProvider formatProvider, string format, double value)
         {
             string locStr = "";
             // Magnitudes beyond 1e300 bypass the custom provider and use plain "E" notation. An
             // "A", "M", "m" or "S" format keeps its trailing digits as the exponent precision, so
             // "A4" becomes "E4" and "Mt4" becomes "E4" because the "t" is skipped.
-            if (min < -1e300 || min > 1e300)
+            if (value < -1e300 || value > 1e300)
             {
                 // A one-letter format such as "M" has no digits to keep and becomes plain "E".
                 if (format.Substring(0, 1) == "A" || format.Substring(0, 1) == "M" || format.Substring(0, 1) == "m" || format.Substring(0, 1) == "S")
                 {
-                    string sigit = "1";
-                    int s = 1;
-                    int end = format.Length;
+                    string digits = "1";
+                    int digitCount = 1;
+                    int formatLength = format.Length;
                     if (format.Length > 1 && format.Substring(1, 1) == "t")
                     {
-                        s = end - 2;
-                        sigit = format.Substring(2, s);
-                        format = "E" + sigit;
+                        digitCount = formatLength - 2;
+                        digits = format.Substring(2, digitCount);
+                        format = "E" + digits;
                     }
                     else
                     {
-                        s = end - 1;
-                        sigit = format.Substring(1, s);
-                        format = "E" + sigit;
+                        digitCount = formatLength - 1;
+                        digits = format.Substring(1, digitCount);
+                        format = "E" + digits;
                     }
                 }
 
                 // This branch never uses formatProvider, so huge values are formatted with the
                 // current culture.
                 format = string.Format("{{0:{0}}}", format);
-                locStr = string.Format(format, min);
+                locStr = string.Format(format, value);
             }
             else
             {
                 format = string.Format("{{0:{0}}}", format);
                 if (formatProvider != null)
                 {
-                    locStr = string.Format(formatProvider, format, min);
+                    locStr = string.Format(formatProvider, format, value);
                 }
                 else
                 {
-                    locStr = string.Format(format, min);
+                    locStr = string.Format(format, value);
                 }
             }
            

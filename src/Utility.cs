@@ -21,7 +21,7 @@ namespace Agilent.TMFrameworkInternal.DataVisualization
         /// <summary>
         /// Number of drawable shapes: Diamond (0) to Star (12). NoShape is left out.
         /// </summary>
-        private const int m_shapeCount = 13;
+        private const int ShapeCount = (int)ShapeStyle.NoShape;
 
         /// <summary>
         /// Constructor.
@@ -45,7 +45,7 @@ namespace Agilent.TMFrameworkInternal.DataVisualization
         /// <param name="i">Index, usually the trace index.</param>
         internal ShapeStyle ShapeByIndex(int i)
         {
-            return (ShapeStyle)(((i % m_shapeCount) + m_shapeCount) % m_shapeCount);
+            return (ShapeStyle)(((i % ShapeCount) + ShapeCount) % ShapeCount);
         }
 
         /// <summary>
