@@ -4,6 +4,9 @@ using System.Drawing;
 using System.Reflection;
 using System.Windows.Forms;
 
+// libgdiplus paints through cairo, which crashes when two test classes paint at once.
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
 namespace GraphControls.Tests
 {
 	/// <summary>
