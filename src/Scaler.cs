@@ -220,9 +220,8 @@ namespace Agilent.TMFrameworkInternal.DataVisualization
 			double fraction;
 			if(axis.CoordStyle == CoordStyle.Log)
 			{
-				double logMin = Math.Log10(axis.MinValue);
 				fraction = value > 0
-					? (Math.Log10(value) - logMin) / (Math.Log10(axis.MaxValue) - logMin)
+					? (Math.Log10(value) - axis.LogMin) / (axis.LogMax - axis.LogMin)
 					: double.NegativeInfinity;
 			}
 			else
@@ -246,8 +245,7 @@ namespace Agilent.TMFrameworkInternal.DataVisualization
 		{
 			if(axis.CoordStyle == CoordStyle.Log)
 			{
-				double logMin = Math.Log10(axis.MinValue);
-				return Math.Pow(10, logMin + fraction * (Math.Log10(axis.MaxValue) - logMin));
+				return Math.Pow(10, axis.LogMin + fraction * (axis.LogMax - axis.LogMin));
 			}
 			return axis.MinValue + fraction * (axis.MaxValue - axis.MinValue);
 		}
